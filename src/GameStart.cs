@@ -24,6 +24,7 @@ public class GameStart : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
+		TestPiracy();
 		// Saved data is loaded before the title sequence so GameManager is filled before any scene
 		// change.
 		GameManager.Instance.LoadData ();
