@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The "+N" that rises over a tapped item. It sits on the item's splash, so its TweenPosition
-/// moves it up from the item and it goes when the splash goes.
+/// moves it up from the item, and it goes when the splash goes back to its pool.
 /// </summary>
 public class FloatingText : MonoBehaviour
 {
@@ -23,5 +23,10 @@ public class FloatingText : MonoBehaviour
 		UILabel label = GetComponent<UILabel>();
 		label.text = text;
 		label.color = color;
+	}
+	
+	void OnDisable()
+	{
+		Destroy(gameObject);
 	}
 }

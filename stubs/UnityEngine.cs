@@ -98,6 +98,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() where T : Component
 		{
+			if (transform is T self) return self;
 			foreach (Component c in components)
 				if (c is T t) return t;
 			return null;
@@ -125,8 +126,9 @@ namespace UnityEngine
 		{
 			foreach (GameObject g in new List<GameObject>(Tree()))
 			{
-				if (g.activeInHierarchy && !g.IsPrefab) Engine.Send(g, "OnDisable", null);
+				bool wasActive = g.activeInHierarchy && !g.IsPrefab;
 				g.destroyed = g.transform.destroyed = true;
+				if (wasActive) Engine.Send(g, "OnDisable", null);
 				foreach (Component c in g.components) c.destroyed = true;
 				Engine.objects.Remove(g);
 			}
