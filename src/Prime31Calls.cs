@@ -115,6 +115,7 @@ public class Prime31Calls : MonoBehaviour
 		
 	void PostOnFacebook()
 	{
+		ShowPostDialogFacebookAndroid();
 	}
 	
 	void ShowPostDialogFacebookAndroid()

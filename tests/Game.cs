@@ -14,6 +14,7 @@ static class Game
 	{
 		output = new StringWriter();
 		Console.SetOut(output);
+		FacebookAndroid.sessionValid = TwitterAndroid.loggedIn = TwitterAndroid.nextLoginFails = TwitterAndroid.nextPostFails = false;
 		Host.Start();
 	}
 
@@ -39,6 +40,7 @@ static class Game
 		foreach (string line in lines) Host.Do(line);
 	}
 
+	public static int Count(string line) { return Log.Split(line).Length - 1; }
 	public static bool Shown(string name) { return GameObject.Find(name) != null; }
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 	public static string Text(string name) { return Get<UILabel>(name).text; }
