@@ -104,8 +104,7 @@ public static class Host
 				parts.Add("audio " + (audio.clip == null ? "-" : audio.clip.name) + (audio.isPlaying ? " playing" : " stopped") + (audio.loop ? " loop" : "")
 					+ (audio.lastOneShot == null ? "" : " one-shot " + audio.lastOneShot.name));
 		}
-		if (g.transform.position.ToString() != Vector3.zero.ToString()) parts.Add("pos " + g.transform.position);
-		if (g.transform.rotation.eulerAngles.ToString() != Vector3.zero.ToString()) parts.Add("rot " + g.transform.rotation.eulerAngles);
+		parts.Add("pos " + g.transform.position + " rot " + g.transform.rotation.eulerAngles);
 		return g.name + ": " + string.Join(" | ", parts);
 	}
 }

@@ -58,7 +58,7 @@ public class NGUIStagesDisplay : MonoBehaviour
 	
 	void UnlockLevels ()
 	{
-		for (int x = 0; x < 7; x++)
+		for (int x = 0; x < 9; x++)
 		{
 			// A level counts as cleared only when its last stage (index 8) has three stars; that
 			// unlocks the next level's button.

@@ -109,14 +109,14 @@ public class MenuTests
 	public void M9_StageDisplayLocksUnlocksAndColours()
 	{
 		Title();
-		GM.levelStarsArray[0, 8] = 3;
+		GM.levelStarsArray[7, 8] = 3;
 		Do("send GameStart OnStartClicked");
 		Assert.True(Get<Collider>("Stage1").enabled && Get<Collider>("Level1").enabled);
-		Assert.False(Get<Collider>("Stage2").enabled || Shown("Stage2 Number") || Get<Collider>("Level3").enabled);
-		Assert.Equal("Locked", Text("Level3 Label"));
-		Assert.True(Get<Collider>("Level2").enabled);
-		Assert.False(Shown("Level2 Lock"));
-		Assert.Equal("Available", Text("Level2 Label"));
+		Assert.False(Get<Collider>("Stage2").enabled || Shown("Stage2 Number") || Get<Collider>("Level2").enabled);
+		Assert.Equal("Locked", Text("Level2 Label"));
+		Assert.True(Get<Collider>("Level9").enabled);
+		Assert.False(Shown("Level9 Lock"));
+		Assert.Equal("Available", Text("Level9 Label"));
 		GM.levelStarsArray[3, 0] = 3;
 		GM.levelStarsArray[3, 1] = 1;
 		Do("send GameNavigation SetLevel04");

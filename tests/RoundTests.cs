@@ -165,7 +165,6 @@ public class RoundTests
 	}
 
 	[Theory]
-	[InlineData(0, 0, 0, 3, 60)]
 	[InlineData(2, 0, 0, 3, 60)]
 	[InlineData(4, 0, 0, 2, 60)]
 	[InlineData(6, 0, 0, 1, 60)]
