@@ -49,6 +49,12 @@ public class GameManager : MonoBehaviour
 		}
 	}
 	
+	// The saved key of one stage's value, such as "levelStars1_2".
+	static string StageKey(string name, int level, int stage)
+	{
+		return name + level + "_" + stage;
+	}
+	
 	public void SaveData()
 	{
 		PlayerPrefs.SetInt("musicStoppped", musicStoppped ? 1 : 0);
@@ -61,8 +67,8 @@ public class GameManager : MonoBehaviour
 		{
 			for (int stage = 0; stage < 9; stage++)
 			{
-				PlayerPrefs.SetInt("levelStars" + level + "_" + stage, levelStarsArray[level, stage]);
-				PlayerPrefs.SetInt("levelPoints" + level + "_" + stage, levelPointsArray[level, stage]);
+				PlayerPrefs.SetInt(StageKey("levelStars", level, stage), levelStarsArray[level, stage]);
+				PlayerPrefs.SetInt(StageKey("levelPoints", level, stage), levelPointsArray[level, stage]);
 			}
 		}
 	}
@@ -79,8 +85,8 @@ public class GameManager : MonoBehaviour
 		{
 			for (int stage = 0; stage < 9; stage++)
 			{
-				levelStarsArray[level, stage] = PlayerPrefs.GetInt("levelStars" + level + "_" + stage, 0);
-				levelPointsArray[level, stage] = PlayerPrefs.GetInt("levelPoints" + level + "_" + stage, 0);
+				levelStarsArray[level, stage] = PlayerPrefs.GetInt(StageKey("levelStars", level, stage), 0);
+				levelPointsArray[level, stage] = PlayerPrefs.GetInt(StageKey("levelPoints", level, stage), 0);
 			}
 		}
 	}
@@ -95,8 +101,8 @@ public class GameManager : MonoBehaviour
 		{
 			for (int stage = 0; stage < 9; stage++)
 			{
-				PlayerPrefs.SetInt("levelStars" + level + "_" + stage, 0);
-				PlayerPrefs.SetInt("levelPoints" + level + "_" + stage, 0);
+				PlayerPrefs.SetInt(StageKey("levelStars", level, stage), 0);
+				PlayerPrefs.SetInt(StageKey("levelPoints", level, stage), 0);
 			}
 		}
 		PlayerPrefs.SetInt("shiftsclear", 0);
