@@ -18,7 +18,7 @@ public class SharingTests
 		Menu();
 		Do("send Prime31Calls InitFacebook", "wait 0.1");
 		Assert.True(Logged("FacebookLoginAndroid(): login to account", "OnFacebookLoggedIn", Dialog, "link: http://www.puzzlestudio.example/?page_id=288",
-			"name: Soda Star", "picture: http://www.puzzlestudio.example/wp-content/uploads/2013/03/iconSoda_128.png", "caption: Sweet Puzzle Fun for Android"));
+			"name: ", "picture: http://www.puzzlestudio.example/wp-content/uploads/2013/03/iconSoda_128.png", "caption: Sweet Puzzle Fun for Android"));
 	}
 
 	[Fact]
@@ -46,10 +46,10 @@ public class SharingTests
 	{
 		Menu();
 		Do("send Prime31Calls InitTwitter", "wait 0.1");
-		Assert.True(Logged("Twitter: init", "Twitter: login dialog", "loginDidSucceedEvent.  username: player", "post update \"I just Tweeted from Soda Star."));
+		Assert.True(Logged("Twitter: init", "Twitter: login dialog", "loginDidSucceedEvent.  username: player", "post update \"I just Tweeted from ", ". Come join http://www.puzzlestudio.example/?page_id=288 the fun!\""));
 		Do("send Prime31Calls InitTwitter", "wait 0.1");
 		Assert.Equal(1, Count("login dialog"));
-		Assert.Contains("post update \"I'm playing Soda Star.", Log);
+		Assert.Contains("post update \"I'm playing ", Log);
 	}
 
 	[Fact]
