@@ -124,6 +124,8 @@ public class NGUIStagesDisplay : MonoBehaviour
 			if (GameManager.Instance.levelStarsArray[GameManager.Instance.currentlevel, y] == 1 )
 			{
 				NGUITools.SetActive (starsSpriteFirst [y], true);
+				NGUITools.SetActive (starsSpriteSecond [y], false);
+				NGUITools.SetActive (starsSpriteThird [y], false);
 			}
 		}
 		
@@ -133,6 +135,7 @@ public class NGUIStagesDisplay : MonoBehaviour
 			{
 				NGUITools.SetActive (starsSpriteFirst [y], true);
 				NGUITools.SetActive (starsSpriteSecond [y], true);
+				NGUITools.SetActive (starsSpriteThird [y], false);
 			}
 		}
 		

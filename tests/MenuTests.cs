@@ -123,5 +123,9 @@ public class MenuTests
 		Assert.True(Shown("Stage1 Star3") && Shown("Stage2 Star1") && Get<Collider>("Stage2").enabled && Shown("Stage2 Number"));
 		Assert.False(Shown("Stage2 Star2") || Shown("Stage2 Lock") || Get<Collider>("Stage3").enabled);
 		Assert.Equal(Get<NGUIStagesDisplay>("GameNavigation").buttonBGColor[3].r, Get<UISprite>("Stage9 BG").color.r);
+		GM.levelStarsArray[4, 0] = 1;
+		Do("send GameNavigation BackLevels", "send GameNavigation SetLevel05");
+		Assert.True(Shown("Stage1 Star1"));
+		Assert.False(Shown("Stage1 Star2") || Shown("Stage1 Star3"));
 	}
 }
