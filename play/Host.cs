@@ -27,7 +27,7 @@ public static class Host
 
 	public static void Do(string line)
 	{
-		string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		string[] words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0) return;
 		string rest = line.Trim().Substring(words[0].Length).Trim();
 		switch (words[0])
@@ -36,7 +36,7 @@ public static class Host
 			GameObject target = Find(words[1]);
 			if (target == null) return;
 			object arg = null;
-			if (words.Length > 3) arg = int.TryParse(words[3], out int number) ? number : (object)words[3];
+			if (words.Length > 3) arg = int.TryParse(words[3], out int number) ? number : (object)words[3].Trim();
 			target.SendMessage(words[2], arg);
 			Frame();
 			break;
@@ -95,7 +95,7 @@ public static class Host
 		foreach (Component c in g.components)
 		{
 			if (c is UILabel label) parts.Add("label \"" + label.text + "\" " + label.color);
-			if (c is UISprite sprite) parts.Add("sprite " + sprite.spriteName + (sprite.color.a < 1f ? " " + sprite.color : ""));
+			if (c is UISprite sprite) parts.Add("sprite " + sprite.spriteName + " " + sprite.color);
 			if (c is Collider collider && !collider.enabled) parts.Add("collider off");
 			if (c is Renderer renderer) parts.Add(renderer.enabled ? "colour " + renderer.material.color : "renderer off");
 			if (c is Animation animation && animation.playing != null)
