@@ -36,7 +36,7 @@ public static class Host
 			GameObject target = Find(words[1]);
 			if (target == null) return;
 			object arg = null;
-			if (words.Length > 3) arg = int.TryParse(words[3], out int number) ? number : (object)words[3].Trim();
+			if (words.Length > 3) arg = int.TryParse(words[3], out int number) ? number : (object)words[3];
 			target.SendMessage(words[2], arg);
 			Frame();
 			break;
