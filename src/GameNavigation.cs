@@ -19,7 +19,8 @@ public class GameNavigation : MonoBehaviour
 	
 	/// <summary>
 	/// Rows are indexed by currentlevel and columns by currentstage, so the table is 9 by 9. The
-	/// last three rows repeat the lvl07 scene names, so levels 6, 7 and 8 all open the same scenes.
+	/// last three rows repeat the lvl07 scene names, so levels 6, 7 and 8 all open the same scenes,
+	/// and LoadLevel opens the last row's scenes for the levels past it.
 	/// </summary>
 	private string[,] sceneNames = new string[,]
 	{
@@ -438,13 +439,13 @@ public class GameNavigation : MonoBehaviour
 	
 	
 	/// <summary>
-	/// level must be in 0..8 and stage in 0..8, or the array index throws. The target scene is
+	/// stage must be in 0..8, or the array index throws. The target scene is
 	/// stored in loadScene and saved before the "loading" scene is opened, which is what lets that
 	/// scene find it.
 	/// </summary>
 	private void LoadLevel(int level, int stage)
 	{
-		GameManager.Instance.loadScene = sceneNames[level, stage];   
+		GameManager.Instance.loadScene = sceneNames[Mathf.Min(level, sceneNames.GetLength(0) - 1), stage];   
 		
 		GameManager.Instance.SaveData ();
 		

@@ -150,7 +150,7 @@ public class InGameNavigation : MonoBehaviour
 	
 	private void LoadLevel(int level, int stage)
 	{
-		GameManager.Instance.loadScene = sceneNames[level, stage];   
+		GameManager.Instance.loadScene = sceneNames[Mathf.Min(level, sceneNames.GetLength(0) - 1), stage];   
 		
 		GameManager.Instance.SaveData ();
 		
@@ -168,11 +168,11 @@ public class InGameNavigation : MonoBehaviour
 		{
 			GameManager.Instance.currentstage = GameManager.Instance.currentstage + 1;
 			
-			// After stage 8 the game moves to the next level at stage 0. After level 8 the index
-			// goes past the 9-row table and would throw in LoadLevel.
+			// After stage 8 the game moves to the next level at stage 0; after the last of the twelve
+			// levels it starts that level again.
 			if( GameManager.Instance.currentstage > 8)
 			{
-				GameManager.Instance.currentlevel = GameManager.Instance.currentlevel + 1 ;
+				GameManager.Instance.currentlevel = Mathf.Min(GameManager.Instance.currentlevel + 1, 11);
 				GameManager.Instance.currentstage = 0;
 			}
 		}

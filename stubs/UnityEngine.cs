@@ -308,6 +308,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Clamp01(float value) { return value < 0f ? 0f : value > 1f ? 1f : value; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
 	}
 
 	public static class Random

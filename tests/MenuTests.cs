@@ -72,6 +72,7 @@ public class MenuTests
 	[Theory]
 	[InlineData("SetLevel02", "LoadLevel03", "Soda lvl02-03")]
 	[InlineData("SetLevel09", "LoadLevel09", "Soda lvl07-09")]
+	[InlineData("SetLevel10", "LoadLevel02", "Soda lvl07-02")]
 	public void M6_ChoosingAStageOpensItsRoundThroughLoading(string level, string stage, string scene)
 	{
 		Menu();

@@ -306,12 +306,14 @@ public class RoundTests
 	}
 
 	[Theory]
-	[InlineData("OnStartClicked", 1, 2, 0, "LevelSelectionMenu")]
-	[InlineData("LoadNextLevel", 1, 2, 2, "Soda lvl02-04")]
-	[InlineData("LoadNextLevel", 1, 2, 3, "Soda lvl02-03")]
-	[InlineData("LoadNextLevel", 1, 8, 0, "Soda lvl03-01")]
-	[InlineData("ResetLoading", 1, 2, 0, "Soda lvl05-05")]
-	public void R16_InGameNavigationGoesOnThroughLoading(string message, int level, int stage, int drops, string scene)
+	[InlineData("OnStartClicked", 1, 2, 0, "LevelSelectionMenu", 1)]
+	[InlineData("LoadNextLevel", 1, 2, 2, "Soda lvl02-04", 1)]
+	[InlineData("LoadNextLevel", 1, 2, 3, "Soda lvl02-03", 1)]
+	[InlineData("LoadNextLevel", 1, 8, 0, "Soda lvl03-01", 2)]
+	[InlineData("LoadNextLevel", 8, 8, 0, "Soda lvl07-01", 9)]
+	[InlineData("LoadNextLevel", 11, 8, 0, "Soda lvl07-01", 11)]
+	[InlineData("ResetLoading", 1, 2, 0, "Soda lvl05-05", 1)]
+	public void R16_InGameNavigationGoesOnThroughLoading(string message, int level, int stage, int drops, string scene, int nextLevel)
 	{
 		Round("Soda lvl02-03", level, stage);
 		GM.loadScene = "Soda lvl05-05";
@@ -319,5 +321,6 @@ public class RoundTests
 		GM.BottlesDropped = drops;
 		Do("send InGameNavigation " + message);
 		Assert.True(Logged("scene loading", "scene " + scene));
+		Assert.Equal(nextLevel, GM.currentlevel);
 	}
 }
