@@ -313,7 +313,7 @@ class LevelControl : MonoBehaviour
 		NGUITools.SetActive(readySprite, false);
 		
 		isSpawnning = true;
-		StartCoroutine(SpawnRandom());
+		StartCoroutine("SpawnRandom");
 		if (GameManager.Instance.musicStoppped == false)
 		{
 			audio.clip = bgmusicClip;
@@ -357,7 +357,8 @@ class LevelControl : MonoBehaviour
 	
 	/// <summary>
 	/// Toggles pause. Pausing zeroes the speed and stops the spawn loop; resuming restores the
-	/// saved speed and starts a new SpawnRandom coroutine.
+	/// saved speed (halved while coffee is on) and, if spawning had begun and not ended, starts a
+	/// new SpawnRandom coroutine.
 	/// </summary>
 	void PauseGame()
 	{
@@ -367,11 +368,9 @@ class LevelControl : MonoBehaviour
 			
 			NGUITools.SetActive(pauseAlertGui, true);
 			
-			// Multiplying by zero means a coffee slow-down that is active at pause time is lost,
-			// because resuming sets savedStartSpeed back.
 			levelStartSpeed = levelStartSpeed * 0.0f;
 			gamePaused = true;
-			isSpawnning = false;
+			StopCoroutine("SpawnRandom");
 		}
 		
 		else
@@ -380,10 +379,10 @@ class LevelControl : MonoBehaviour
 			
 			NGUITools.SetActive(pauseAlertGui, false);
 			
-			levelStartSpeed = savedStartSpeed;
+			levelStartSpeed = coffeeMode ? savedStartSpeed * 0.5f : savedStartSpeed;
 			gamePaused = false;
-			isSpawnning = true;
-			StartCoroutine(SpawnRandom());
+			if (isSpawnning)
+				StartCoroutine("SpawnRandom");
 			
 		}
 		
@@ -530,8 +529,8 @@ class LevelControl : MonoBehaviour
 				// With maximumRepeatColor 3, a fourth pick of the same prefab in a row is thrown
 				// away and picked again without waiting. Because the counter keeps climbing while
 				// rejected, later picks of that prefab are also rejected until another colour
-				// comes up.
-				if (recurrsivebottlesSpawned >= maximumRepeatColor)
+				// comes up; a list of one prefab has no other, so none is rejected.
+				if (recurrsivebottlesSpawned >= maximumRepeatColor && prefabList.Count > 1)
 				{
 					continue;
 				}
@@ -714,13 +713,14 @@ class LevelControl : MonoBehaviour
 	IEnumerator CrateAnimPlay (int crateVal)
 	{
 		
+		crateLid[crateVal]["CrateLid_close"].speed = 1.0f;
 		crateLid[crateVal].Play("CrateLid_close");
   		crateBox[crateVal].Play("CratePacked_close");
 		
 		// Waits for the box-closing clip to finish before the crate reappears.
 		yield return new WaitForSeconds(crateBox[crateVal]["CratePacked_close"].clip.length);
   		
-		crateBox[crateVal].Rewind("CrateLid_close");
+		crateBox[crateVal].Rewind("CratePacked_close");
   		crateBox[crateVal].Play("CrateAppear_open");
 
 		// Plays the lid clip backwards from its end so the lid opens again.

@@ -35,8 +35,6 @@ public class Prime31Calls : MonoBehaviour
 		FacebookManager.dialogCompletedWithUrlEvent += OnCustomFacebookEvent;
 		FacebookManager.reauthorizationSucceededEvent += reauthorizationSucceededEvent;
 		FacebookManager.reauthorizationFailedEvent += reauthorizationFailedEvent;
-		// graphRequestCompletedEvent is not removed in OnDisable, so this static handler stays
-		// attached after the component is disabled.
 		FacebookManager.graphRequestCompletedEvent += OnGraphRequestCompleted;
 	}
 		
@@ -47,6 +45,7 @@ public class Prime31Calls : MonoBehaviour
 		FacebookManager.dialogCompletedWithUrlEvent -= OnCustomFacebookEvent;
 		FacebookManager.reauthorizationSucceededEvent -= reauthorizationSucceededEvent;
 		FacebookManager.reauthorizationFailedEvent -= reauthorizationFailedEvent;
+		FacebookManager.graphRequestCompletedEvent -= OnGraphRequestCompleted;
 	}
 		
 	void completionHandler (string error, object result )

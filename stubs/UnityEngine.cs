@@ -173,6 +173,13 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public Coroutine StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); return new Coroutine(); }
+		public Coroutine StartCoroutine(string methodName)
+		{
+			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			Engine.StartCoroutine(this, (IEnumerator)method.Invoke(this, null), methodName);
+			return new Coroutine();
+		}
+		public void StopCoroutine(string methodName) { Engine.StopCoroutine(this, methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -387,6 +394,7 @@ namespace UnityEngine
 		class Routine
 		{
 			public MonoBehaviour owner;
+			public string name;
 			public IEnumerator body;
 			public object wait;
 			public double until;
@@ -463,11 +471,16 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body, string name = null)
 		{
-			Routine r = new Routine { owner = owner, body = body };
+			Routine r = new Routine { owner = owner, name = name, body = body };
 			routines.Add(r);
 			Advance(r);
+		}
+
+		internal static void StopCoroutine(MonoBehaviour owner, string name)
+		{
+			routines.RemoveAll(r => r.owner == owner && r.name == name);
 		}
 
 		static void Advance(Routine r)

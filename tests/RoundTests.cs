@@ -71,6 +71,18 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void R2_OnePrefabKeepsSpawning()
+	{
+		Round("Soda lvl02-03");
+		Level.prefabList = Level.prefabList.GetRange(1, 1);
+		Level.SpawnTime = 0.1f;
+		System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+		Do("wait 7.1");
+		Assert.True(clock.Elapsed.TotalSeconds < 2);
+		Assert.Equal(0, GM.BottlesRemain);
+	}
+
+	[Fact]
 	public void R3_PackingAddsMoneyAndCratesWrapAfterFive()
 	{
 		Round("Soda lvl02-03");
@@ -84,6 +96,8 @@ public class RoundTests
 		Do("wait 1", "send LevelControl CrateFill blue");
 		Assert.Equal(("CrateAppear_open", -1f), (Get<Animation>("CrateBoxBlue").playing, Get<Animation>("CrateLidBlue")["CrateLid_close"].speed));
 		Assert.Equal(("game_oneBlue", "game_zeroRed"), (Sprite("NumberBlue"), Sprite("NumberRed")));
+		for (int i = 0; i < 5; i++) Do("send LevelControl CrateFill blue");
+		Assert.Equal(("CrateLid_close", 1f), (Get<Animation>("CrateLidBlue").playing, Get<Animation>("CrateLidBlue")["CrateLid_close"].speed));
 	}
 
 	[Theory]
@@ -117,7 +131,9 @@ public class RoundTests
 	public void R6_PauseStopsAndResumesSpeedAndSpawning()
 	{
 		Round("Soda lvl02-03");
-		Do("wait 5.1", "send LevelControl PauseGame", "wait 10");
+		Do("send LevelControl PauseGame", "send LevelControl PauseGame", "wait 0.1");
+		Assert.Equal(20, GM.BottlesRemain);
+		Do("wait 5", "send LevelControl PauseGame", "wait 10");
 		Assert.Equal((0f, 19), (Level.levelStartSpeed, GM.BottlesRemain));
 		Assert.Equal("button_pause", Sprite("Sprite (button_pause)"));
 		Assert.True(Shown("PauseAlert"));
@@ -126,6 +142,9 @@ public class RoundTests
 		Assert.True(GM.BottlesRemain < 19);
 		Assert.Equal("button_pauseoff", Sprite("Sprite (button_pause)"));
 		Assert.False(Shown("PauseAlert"));
+		int remain = GM.BottlesRemain;
+		Do("send LevelControl PauseGame", "send LevelControl PauseGame", "send LevelControl PauseGame", "send LevelControl PauseGame", "wait 3.3");
+		Assert.Equal(remain - 3, GM.BottlesRemain);
 	}
 
 	[Fact]
@@ -137,6 +156,8 @@ public class RoundTests
 		Assert.Equal((0.5f, 6.4f), (Level.levelStartSpeed, Level.SpawnTime));
 		Assert.True(Shown("Sprite (hud_coffee)"));
 		Assert.Equal(" 10", Text("Label(coffeeTimer)"));
+		Do("send LevelControl PauseGame", "send LevelControl PauseGame");
+		Assert.Equal(0.5f, Level.levelStartSpeed);
 		Do("wait 9.9");
 		Assert.True(Level.coffeeMode);
 		Do("wait 0.2");
