@@ -140,7 +140,7 @@ public class GiftController : MonoBehaviour
 		   other.gameObject.name == "EndBlue" || other.gameObject.name == "EndGreen" || 
 		   other.gameObject.name == "Hole")
 		{
-			Transform x = PoolManager.Pools["ExplosionPool"].Spawn(explosion, transform.position, transform.rotation);
+			PoolManager.Pools["ExplosionPool"].Spawn(explosion, transform.position, transform.rotation);
 			
 			levelcontrolscript.GiftDestroyed();			
 			
@@ -213,13 +213,13 @@ public class GiftController : MonoBehaviour
 	}
 
 	
-	void FloatingText(GameObject go, Transform explosion)
+	void FloatingText(GameObject go, Transform splash)
 	{
 		FloatingText obj = Instantiate(floatingPrefab) as FloatingText;
 		
 		Vector3 scale = obj.transform.localScale;
 		
-		obj.SpawnAt(go, scale, explosion);
+		obj.SpawnAt(go, scale, splash);
 		
 		string prettyVal = "+" + pointValue.ToString();
 		

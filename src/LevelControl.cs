@@ -20,7 +20,7 @@ class LevelControl : MonoBehaviour
 	public float levelStartSpeed;
 	/// <summary>
 	/// Copy of levelStartSpeed taken in Start so unpausing can restore it after PauseGame
-	/// multiplies it by zero.
+	/// sets it to zero.
 	/// </summary>
 	float savedStartSpeed;
 	float startTime;
@@ -339,7 +339,7 @@ class LevelControl : MonoBehaviour
 			completeUISprite.MakePixelPerfect();	
 			audio.PlayOneShot(perfectRoundClip);
 			
-			Transform ClonedExplosion = PoolManager.Pools["BottlesPool"].Spawn(starparticle, completeUISprite.transform.position, completeUISprite.transform.rotation);
+			PoolManager.Pools["BottlesPool"].Spawn(starparticle, completeUISprite.transform.position, completeUISprite.transform.rotation);
 		}
 		else
 		{
@@ -368,7 +368,7 @@ class LevelControl : MonoBehaviour
 			
 			NGUITools.SetActive(pauseAlertGui, true);
 			
-			levelStartSpeed = levelStartSpeed * 0.0f;
+			levelStartSpeed = 0f;
 			gamePaused = true;
 			StopCoroutine("SpawnRandom");
 		}
@@ -410,7 +410,7 @@ class LevelControl : MonoBehaviour
 	{
 		// Drops as a percent of bottlesToPack; for example 3 drops out of 20 is 15%, which earns 2
 		// stars.
-		double droppedPercentage = 100 * (double)GameManager.Instance.BottlesDropped / (double)bottlesToPack;
+		double droppedPercentage = 100 * (double)GameManager.Instance.BottlesDropped / bottlesToPack;
 		scoreCounter = true;
 		
 		
@@ -448,7 +448,7 @@ class LevelControl : MonoBehaviour
 			NGUITools.SetActive(star1Sprite, true);
 			yield return new WaitForSeconds (0.25f);
 			 audio.PlayOneShot(doppedStarClip1);
-			 Transform ClonedExplosion1 = PoolManager.Pools["BottlesPool"].Spawn(starparticle, star1Sprite.transform.position, star1Sprite.transform.rotation);
+			 PoolManager.Pools["BottlesPool"].Spawn(starparticle, star1Sprite.transform.position, star1Sprite.transform.rotation);
 			
 			
 			if (droppedPercentage <= 20)
@@ -456,14 +456,14 @@ class LevelControl : MonoBehaviour
 				NGUITools.SetActive(star2Sprite, true);
 				yield return new WaitForSeconds (0.6f);
 				audio.PlayOneShot(doppedStarClip2);
-			Transform ClonedExplosion2 = PoolManager.Pools["BottlesPool"].Spawn(starparticle, star2Sprite.transform.position, star2Sprite.transform.rotation);
+			PoolManager.Pools["BottlesPool"].Spawn(starparticle, star2Sprite.transform.position, star2Sprite.transform.rotation);
 			
 					if (droppedPercentage <= 10)
 					{
 						NGUITools.SetActive(star3Sprite, true);
 						yield return new WaitForSeconds (0.6f);
 						audio.PlayOneShot(doppedStarClip3);
-			Transform ClonedExplosion3 = PoolManager.Pools["BottlesPool"].Spawn(starparticle, star3Sprite.transform.position, star3Sprite.transform.rotation);
+			PoolManager.Pools["BottlesPool"].Spawn(starparticle, star3Sprite.transform.position, star3Sprite.transform.rotation);
 					}
 			}
 		}
@@ -484,7 +484,7 @@ class LevelControl : MonoBehaviour
 					NGUITools.SetActive(certificateSprite, true);
 					 yield return new WaitForSeconds (2.5f);
 					 audio.PlayOneShot(doppedStarClip1);
-				Transform ClonedExplosion4 = PoolManager.Pools["BottlesPool"].Spawn(starparticle, completeUISprite.transform.position, completeUISprite.transform.rotation);
+				PoolManager.Pools["BottlesPool"].Spawn(starparticle, completeUISprite.transform.position, completeUISprite.transform.rotation);
 					 
 					GameManager.Instance.levelPointsArray[GameManager.Instance.currentlevel, GameManager.Instance.currentstage] = GameManager.Instance.Money;
 				}
