@@ -5,7 +5,7 @@ using static Game;
 public class LoadingTests
 {
 	[Fact]
-	public void L1_LoadingOpensTheSavedScene()
+	public void LoadingOpensTheSavedScene()
 	{
 		Title();
 		GM.loadScene = "Soda lvl05-02";

@@ -7,7 +7,7 @@ public class MenuTests
 	static Animation Panel(string name) { return Get<Animation>(name); }
 
 	[Fact]
-	public void M1_MusicFollowsTheSavedFlagAndToggles()
+	public void MusicFollowsTheSavedFlagAndToggles()
 	{
 		Menu();
 		Assert.Equal("button_sound", Sprite("MusicButton"));
@@ -24,7 +24,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M2_LinksOpenTheirAddresses()
+	public void LinksOpenTheirAddresses()
 	{
 		Menu();
 		Do("send GameNavigation OpenWebpage", "send GameNavigation SendEmail");
@@ -32,7 +32,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M3_StartOpensTheLevelMenu()
+	public void StartOpensTheLevelMenu()
 	{
 		Menu();
 		Do("send GameNavigation OnStartClicked");
@@ -40,7 +40,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M4_ChoosingALevelSlidesThePanelsAndCountsItsStars()
+	public void ChoosingALevelSlidesThePanelsAndCountsItsStars()
 	{
 		Menu();
 		GM.levelStarsArray[2, 0] = 3;
@@ -58,7 +58,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M5_SettingsPanelSlidesInAndBack()
+	public void SettingsPanelSlidesInAndBack()
 	{
 		Menu();
 		Do("send GameNavigation SetLevel05", "send GameNavigation BackLevels", "send GameNavigation SetSettings");
@@ -73,7 +73,7 @@ public class MenuTests
 	[InlineData("SetLevel02", "LoadLevel03", "Soda lvl02-03")]
 	[InlineData("SetLevel09", "LoadLevel09", "Soda lvl07-09")]
 	[InlineData("SetLevel10", "LoadLevel02", "Soda lvl07-02")]
-	public void M6_ChoosingAStageOpensItsRoundThroughLoading(string level, string stage, string scene)
+	public void ChoosingAStageOpensItsRoundThroughLoading(string level, string stage, string scene)
 	{
 		Menu();
 		Do("send GameNavigation " + level, "send GameNavigation " + stage, "wait 0.1");
@@ -83,7 +83,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M7_BackReturnsToTheLevelMenuThroughLoading()
+	public void BackReturnsToTheLevelMenuThroughLoading()
 	{
 		Menu();
 		Do("send GameNavigation LvlFromStart", "wait 0.1");
@@ -91,7 +91,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M8_ResetProgressClearsStarsAndRefreshes()
+	public void ResetProgressClearsStarsAndRefreshes()
 	{
 		Menu();
 		GM.levelStarsArray[0, 0] = 3;
@@ -107,7 +107,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void M9_StageDisplayLocksUnlocksAndColours()
+	public void StageDisplayLocksUnlocksAndColours()
 	{
 		Title();
 		GM.levelStarsArray[7, 8] = 3;

@@ -16,7 +16,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R1_StartResetsCountersShowsReadyThenSpawnsWithMusic()
+	public void StartResetsCountersShowsReadyThenSpawnsWithMusic()
 	{
 		Round("Soda lvl02-03");
 		Assert.Equal((1, 20, 20, 0, 0), (GM.shiftsclear, GM.BottlesRemain, GM.BottlesDestroyed, GM.Money, GM.CratesPacked));
@@ -32,7 +32,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R1_MusicStaysOffWhenTheFlagIsSet()
+	public void MusicStaysOffWhenTheFlagIsSet()
 	{
 		Title();
 		GM.musicStoppped = true;
@@ -43,7 +43,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R1_TutorialPanelComesFirst()
+	public void TutorialPanelComesFirst()
 	{
 		Round("Soda lvl01-01", 0, 0);
 		Assert.True(Shown("TutorialPanel"));
@@ -55,7 +55,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R2_SpawningLimitsRepeatsCountsBottlesAndStops()
+	public void SpawningLimitsRepeatsCountsBottlesAndStops()
 	{
 		Round("Soda lvl02-03");
 		Level.SpawnTime = 0.1f;
@@ -71,7 +71,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R2_OnePrefabKeepsSpawning()
+	public void OnePrefabKeepsSpawning()
 	{
 		Round("Soda lvl02-03");
 		Level.prefabList = Level.prefabList.GetRange(1, 1);
@@ -83,7 +83,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R3_PackingAddsMoneyAndCratesWrapAfterFive()
+	public void PackingAddsMoneyAndCratesWrapAfterFive()
 	{
 		Round("Soda lvl02-03");
 		Do("send LevelControl BottlePacked 10", "send LevelControl MagicBottlePacked 5");
@@ -103,7 +103,7 @@ public class RoundTests
 	[Theory]
 	[InlineData(0, "text_perfect")]
 	[InlineData(1, "text_roundover")]
-	public void R4_LastBottleEndsTheRound(int drops, string banner)
+	public void LastBottleEndsTheRound(int drops, string banner)
 	{
 		Round("Soda lvl02-03");
 		for (int i = 0; i < drops; i++) Do("send LevelControl BottleDropped");
@@ -118,7 +118,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R5_BombEmptiesItsCrateAndResetsTheDays()
+	public void BombEmptiesItsCrateAndResetsTheDays()
 	{
 		Round("Soda lvl02-03");
 		Do("send LevelControl CrateFill red", "send LevelControl CrateFill red", "send LevelControl BombDestroyedCrate EndRed");
@@ -128,7 +128,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R6_PauseStopsAndResumesSpeedAndSpawning()
+	public void PauseStopsAndResumesSpeedAndSpawning()
 	{
 		Round("Soda lvl02-03");
 		Do("send LevelControl PauseGame", "send LevelControl PauseGame", "wait 0.1");
@@ -148,7 +148,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R7_CoffeeSlowsTheRoundForItsHoldTime()
+	public void CoffeeSlowsTheRoundForItsHoldTime()
 	{
 		Round("Soda lvl02-03");
 		Assert.False(Shown("Sprite (hud_coffee)"));
@@ -167,7 +167,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R8_TotalsShowStarsDaysAndPointsAndSaveTheBest()
+	public void TotalsShowStarsDaysAndPointsAndSaveTheBest()
 	{
 		Round("Soda lvl02-03");
 		GM.BottlesDropped = 3;
@@ -192,7 +192,7 @@ public class RoundTests
 	[InlineData(7, 0, 0, 0, 60)]
 	[InlineData(0, 3, 500, 3, 500)]
 	[InlineData(6, 2, 10, 2, 60)]
-	public void R8_StarThresholdsAndBestResultsKept(int drops, int oldStars, int oldPoints, int stars, int points)
+	public void StarThresholdsAndBestResultsKept(int drops, int oldStars, int oldPoints, int stars, int points)
 	{
 		Round("Soda lvl02-03");
 		GM.levelStarsArray[1, 2] = oldStars;
@@ -206,7 +206,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R9_HudLabelsShowTheRound()
+	public void HudLabelsShowTheRound()
 	{
 		Round("Soda lvl02-03");
 		Do("send LevelControl BottlePacked 10", "send LevelControl BottleDropped", "send LevelControl BottleDestroyed");
@@ -216,7 +216,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R10_FirstSwitchClickTurnsOffTheTutorialArrow()
+	public void FirstSwitchClickTurnsOffTheTutorialArrow()
 	{
 		Round("Soda lvl01-01", 0, 0);
 		ColorAnimate_magicSoda arm = Get<ColorAnimate_magicSoda>("ArmLeft");
@@ -229,7 +229,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R11_SwitchClicksTurnTheArmAndBack()
+	public void SwitchClicksTurnTheArmAndBack()
 	{
 		Round("Soda lvl02-03");
 		Do("click SwitchLeft", "click SwitchRight");
@@ -244,7 +244,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R12_ItemsMoveTurnAndEndAtTheCrates()
+	public void ItemsMoveTurnAndEndAtTheCrates()
 	{
 		Round("Soda lvl02-03");
 		GiftController gift = SpawnItem("BottlesPool", "gift");
@@ -259,7 +259,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R12_TappedGiftGivesPointsAndABonusThatGoesOn()
+	public void TappedGiftGivesPointsAndABonusThatGoesOn()
 	{
 		Round("Soda lvl02-03");
 		SpawnItem("BottlesPool", "gift");
@@ -272,7 +272,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R12_TappedCoffeeStartsCoffeeModeOnce()
+	public void TappedCoffeeStartsCoffeeModeOnce()
 	{
 		Round("Soda lvl02-03");
 		SpawnItem("GiftPool", "coffee");
@@ -285,7 +285,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R13_FloatingTextRisesOverTheItem()
+	public void FloatingTextRisesOverTheItem()
 	{
 		Round("Soda lvl02-03");
 		SpawnItem("GiftPool", "magicSoda");
@@ -298,7 +298,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R14_TimedObjectsGoAfterTheirTime()
+	public void TimedObjectsGoAfterTheirTime()
 	{
 		Round("Soda lvl02-03");
 		for (int i = 0; i < 20; i++) Do("send LevelControl BottleDestroyed");
@@ -313,7 +313,7 @@ public class RoundTests
 	}
 
 	[Fact]
-	public void R15_GearTurnsAndThePanelFades()
+	public void GearTurnsAndThePanelFades()
 	{
 		Round("Soda lvl02-03");
 		Do("wait 0.98");
@@ -334,7 +334,7 @@ public class RoundTests
 	[InlineData("LoadNextLevel", 8, 8, 0, "Soda lvl07-01", 9)]
 	[InlineData("LoadNextLevel", 11, 8, 0, "Soda lvl07-01", 11)]
 	[InlineData("ResetLoading", 1, 2, 0, "Soda lvl05-05", 1)]
-	public void R16_InGameNavigationGoesOnThroughLoading(string message, int level, int stage, int drops, string scene, int nextLevel)
+	public void InGameNavigationGoesOnThroughLoading(string message, int level, int stage, int drops, string scene, int nextLevel)
 	{
 		Round("Soda lvl02-03", level, stage);
 		GM.loadScene = "Soda lvl05-05";

@@ -6,14 +6,14 @@ public class SharingTests
 	const string Dialog = "Facebook: dialog stream.publish";
 
 	[Fact]
-	public void S1_ScreenIsCapturedAtStart()
+	public void ScreenIsCapturedAtStart()
 	{
 		Menu();
 		Assert.Contains("CaptureScreenshot: someScreenshot.png", Log);
 	}
 
 	[Fact]
-	public void S2_FacebookLogsInThenShowsThePostDialog()
+	public void FacebookLogsInThenShowsThePostDialog()
 	{
 		Menu();
 		Do("send Prime31Calls InitFacebook", "wait 0.1");
@@ -22,7 +22,7 @@ public class SharingTests
 	}
 
 	[Fact]
-	public void S2_WithASessionOrAReauthorizationTheDialogShowsAtOnce()
+	public void WithASessionOrAReauthorizationTheDialogShowsAtOnce()
 	{
 		Menu();
 		FacebookAndroid.sessionValid = true;
@@ -34,7 +34,7 @@ public class SharingTests
 	}
 
 	[Fact]
-	public void S2_FacebookHandlersGoWithTheirMenu()
+	public void FacebookHandlersGoWithTheirMenu()
 	{
 		Menu();
 		Do("send GameNavigation OnStartClicked", "send Prime31Calls InitFacebook", "wait 0.1");
@@ -42,7 +42,7 @@ public class SharingTests
 	}
 
 	[Fact]
-	public void S3_TwitterLogsInToPostOrPostsWhenLoggedIn()
+	public void TwitterLogsInToPostOrPostsWhenLoggedIn()
 	{
 		Menu();
 		Do("send Prime31Calls InitTwitter", "wait 0.1");
@@ -53,7 +53,7 @@ public class SharingTests
 	}
 
 	[Fact]
-	public void S3_FailedLoginOrPostDetachesItsHandlers()
+	public void FailedLoginOrPostDetachesItsHandlers()
 	{
 		Menu();
 		TwitterAndroid.nextLoginFails = true;
@@ -70,7 +70,7 @@ public class SharingTests
 	}
 
 	[Fact]
-	public void S3_TwitterPostPostsItsMessageAndLogoutLogsOut()
+	public void TwitterPostPostsItsMessageAndLogoutLogsOut()
 	{
 		Menu();
 		Do("send Prime31Calls TwitterPost hello", "wait 0.1");

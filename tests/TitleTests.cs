@@ -5,7 +5,7 @@ using static Game;
 public class TitleTests
 {
 	[Fact]
-	public void T1_StartUpShowsButtonsThenMusicMechAndLoadsTheMenu()
+	public void StartUpShowsButtonsThenMusicMechAndLoadsTheMenu()
 	{
 		Title();
 		PlayerPrefs.SetInt("currentlevel", 4);
@@ -28,7 +28,7 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void T2_StartSavesAndOpensTheMenu()
+	public void StartSavesAndOpensTheMenu()
 	{
 		Title();
 		Do("send GameStart OnStartClicked");
@@ -37,7 +37,7 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void T3_ResetWritesDefaultsAndReloadsGameManager()
+	public void ResetWritesDefaultsAndReloadsGameManager()
 	{
 		Title();
 		GM.currentlevel = 7;
@@ -52,7 +52,7 @@ public class TitleTests
 	[InlineData(RuntimePlatform.WindowsWebPlayer, "http://copies.example/soda", true)]
 	[InlineData(RuntimePlatform.OSXWebPlayer, "http://www.solreno.com/soda", false)]
 	[InlineData(RuntimePlatform.LinuxPlayer, "http://copies.example/soda", false)]
-	public void T4_PiracyCheckRedirectsOnlyAWebPlayerElsewhere(RuntimePlatform platform, string url, bool redirected)
+	public void PiracyCheckRedirectsOnlyAWebPlayerElsewhere(RuntimePlatform platform, string url, bool redirected)
 	{
 		Title();
 		Application.platform = platform;
@@ -63,7 +63,7 @@ public class TitleTests
 	}
 
 	[Fact]
-	public void T5_CopyrightShowsAfterItsDelay()
+	public void CopyrightShowsAfterItsDelay()
 	{
 		Title();
 		Do("wait 1.4");
